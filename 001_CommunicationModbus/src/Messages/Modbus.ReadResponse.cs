@@ -1,0 +1,35 @@
+namespace Communication.Modbus.Messages
+{
+    public class ReadResponse : MessageBase
+    {
+        #region Constants
+
+        /// <summary>
+        /// ByteCount position in Modbus data.
+        /// </summary>
+        public const ushort OFFSET_BYTECOUNT = 2;
+
+        /// <summary>
+        /// DataWords position in Modbus data.
+        /// </summary>
+        public const ushort OFFSET_DATA = 3;
+        #endregion
+        #region Properties
+
+        /// <summary>
+        /// Gets or sets the number of bytes of data returned.
+        /// </summary>
+        public byte ByteCount { get; set; }
+
+        /// <summary>
+        /// Gets or sets the number of words returned.
+        /// </summary>
+        public byte WordCount { get; set; }
+
+        /// <summary>
+        /// Gets the values returned for each register requested in sent message.
+        /// </summary>
+        public ushort[] DataWords { get; }
+        #endregion
+    }
+}

@@ -1,0 +1,16 @@
+namespace Communication.Modbus.ModbusException
+{
+    public class NoConnectionException : ModbusException
+    {
+        /// <summary>
+        /// Gets an error code indicating the type of exception.
+        /// </summary>
+        public override ModbusCommunicationException ExceptionType
+        {
+            get
+            {
+                return ModbusCommunicationException.NoConnection;
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+#region
+
+
+#endregion
+
+namespace CompressorData.Remote
+{
+    /// <summary>
+    /// Generic response message holder that has not been successfully parsed yet.
+    /// </summary>
+    public class UnknownServerMessage : GenericServerMessage
+    {
+        /// <summary>
+        /// Holds the bytes as received, before any parsing.
+        /// </summary>
+        public byte[] OriginalMessage { get; set; }
+    }
+}
