@@ -102,11 +102,81 @@ namespace Communication.Modbus
         public abstract void Read(byte[] buffer, int offset, int length);
         public abstract void Write(byte[] buffer);
 
-        public abstract byte[] Receive();
-        public abstract void Send(byte[] buffer);
+        /// <summary>
+        /// Reads one reply frame and returns the message without its frame.
+        /// </summary>
+        public byte[] Receive()
+        {
+            if (IsDisconnected)
+                throw new NoConnectionException();
+            byte[] message = ReadFrame();
+            RawMessageReceived?.Invoke(this, message);
+            RemoveMessageFrame(ref message);
+            return message;
+        }
+
+        /// <summary>
+        /// Puts the frame around the message and writes it.
+        /// </summary>
+        public void Send(byte[] buffer)
+        {
+            if (IsDisconnected)
+                throw new NoConnectionException();
+            AddMessageFrame(ref buffer);
+            RawMessageSending?.Invoke(this, buffer);
+            Write(buffer);
+        }
 
         public abstract void AddMessageFrame(ref byte[] message);
         public abstract void RemoveMessageFrame(ref byte[] message);
+
+        /// <summary>
+        /// Opens the connection.
+        /// </summary>
+        public void Open()
+        {
+            Connect();
+            Connected?.Invoke(this);
+        }
+
+        /// <summary>
+        /// Closes the connection once.
+        /// </summary>
+        public void Dispose()
+        {
+            lock (syncObject)
+            {
+                if (disposed)
+                    return;
+                disposed = true;
+            }
+            Close();
+            Disconnected?.Invoke(this);
+        }
+
+        /// <summary>
+        /// Calls read until length bytes have come; a read that gives nothing means the other end
+        /// has closed.
+        /// </summary>
+        protected static void ReadAll(Func<byte[], int, int, int> read, byte[] buffer, int offset, int length)
+        {
+            while (length > 0)
+            {
+                int count = read(buffer, offset, length);
+                if (count == 0)
+                    throw new NoConnectionException();
+                offset += count;
+                length -= count;
+            }
+        }
+
+        protected abstract void Connect();
+        protected abstract void Close();
+
+        /// <summary>
+        /// Reads one whole frame as it arrives.
+        /// </summary>
+        protected abstract byte[] ReadFrame();
         #endregion
 
         #region Event Handling

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Communication.Modbus.Messages;
@@ -81,5 +83,88 @@ namespace Communication.Modbus
         /// Port to connect on.
         /// </summary>
         private int Port = DEFAULT_TCPPORT;
+
+        #region Constructors
+
+        /// <summary>
+        /// Sets up a connection to the slave at ipAddress and port; Open connects.
+        /// </summary>
+        public ModbusTcpConnection(string ipAddress, int port = DEFAULT_TCPPORT)
+        {
+            IPAddress = ipAddress;
+            Port = port;
+            tcpClient = new TcpClient();
+            ReadTimeout = TIMEOUT_READ;
+            WriteTimeout = TIMEOUT_WRITE;
+        }
+        #endregion
+
+        #region Methods
+
+        public override void Read(byte[] buffer, int offset, int length)
+        {
+            try
+            {
+                ReadAll(tcpClient.GetStream().Read, buffer, offset, length);
+            }
+            catch (IOException)
+            {
+                throw new ModbusTimeoutException();
+            }
+        }
+
+        public override void Write(byte[] buffer)
+        {
+            tcpClient.GetStream().Write(buffer, 0, buffer.Length);
+        }
+
+        /// <summary>
+        /// Puts MESSAGE_ID, PROTCOL_ID and the count of the bytes that follow before the message.
+        /// </summary>
+        public override void AddMessageFrame(ref byte[] message)
+        {
+            byte[] frame = new byte[SIZE_TCPFRAME + message.Length];
+            frame[0] = MESSAGE_ID >> 8;
+            frame[1] = MESSAGE_ID & 0xFF;
+            frame[OFFSET_PROTCOL_ID] = PROTCOL_ID >> 8;
+            frame[OFFSET_PROTCOL_ID + 1] = PROTCOL_ID & 0xFF;
+            frame[OFFSET_REMAINING_BYTES] = (byte)(message.Length >> 8);
+            frame[OFFSET_REMAINING_BYTES + 1] = (byte)message.Length;
+            Array.Copy(message, 0, frame, SIZE_TCPFRAME, message.Length);
+            message = frame;
+        }
+
+        /// <summary>
+        /// Takes the 6-byte frame off the message.
+        /// </summary>
+        public override void RemoveMessageFrame(ref byte[] message)
+        {
+            byte[] data = new byte[message.Length - SIZE_TCPFRAME];
+            Array.Copy(message, SIZE_TCPFRAME, data, 0, data.Length);
+            message = data;
+        }
+
+        protected override void Connect()
+        {
+            tcpClient.Connect(IPAddress, Port);
+        }
+
+        protected override void Close()
+        {
+            tcpClient.Close();
+        }
+
+        /// <summary>
+        /// Reads the 6-byte frame, then as many bytes as it says follow.
+        /// </summary>
+        protected override byte[] ReadFrame()
+        {
+            byte[] frame = new byte[SIZE_TCPFRAME];
+            Read(frame, 0, SIZE_TCPFRAME);
+            Array.Resize(ref frame, SIZE_TCPFRAME + (frame[OFFSET_REMAINING_BYTES] << 8 | frame[OFFSET_REMAINING_BYTES + 1]));
+            Read(frame, SIZE_TCPFRAME, frame.Length - SIZE_TCPFRAME);
+            return frame;
+        }
+        #endregion
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Linq;
+using System.Resources;
 using System.IO.Ports;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
@@ -57,6 +58,7 @@ namespace Communication.Modbus
         private Parity parity;
         private StopBits stopBits;
         private byte slaveAddress;
+        private static readonly ResourceManager resources = new ResourceManager(typeof(ModbusClient));
         #endregion
 
         #region Properties
@@ -103,6 +105,16 @@ namespace Communication.Modbus
         }
         #endregion
 
+        #region Methods
+
+        /// <summary>
+        /// Shows port, baud rate and slave address through the format that FORMAT_TOSTRING names.
+        /// </summary>
+        public override string ToString()
+        {
+            return string.Format(resources.GetString(FORMAT_TOSTRING), SerialPort, BaudRate, SlaveAddress);
+        }
+        #endregion
     }
 
     [XmlRoot()]

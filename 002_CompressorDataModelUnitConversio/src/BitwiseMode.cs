@@ -18,7 +18,7 @@ namespace CompressorData.Model.UnitConversion.Types
                     ushort maskedValue = (ushort)value;
                     // Keeps the register's bits outside Mask and ORs them onto the new value, so
                     // only masked bits can change; e.g. raw 0xF0F0, mask 0x00FF, value 0x0012
-                    // gives 0xF0F2.
+                    // gives 0xF012.
                     maskedValue |= (ushort)(rawValue ^ (rawValue & Mask));
                     base.Value = maskedValue;
                 }

@@ -70,6 +70,50 @@ namespace CompressorData.Model.UnitConversion.Types
             }
         }
 
+        /// <summary>
+        /// Writes the value that the text gives.
+        /// </summary>
+        public override void Parse(string input)
+        {
+            Value = Convert.ChangeType(input, typeof(DestinationType));
+        }
+
+        /// <summary>
+        /// The Source register's raw word.
+        /// </summary>
+        public override UInt16[] GetRawValue()
+        {
+            return new UInt16[] { Convert.ToUInt16(Source.Value) };
+        }
+
+        /// <summary>
+        /// Writes the raw word to the Source register.
+        /// </summary>
+        public override void SetRawValue(params UInt16[] values)
+        {
+            if (Source == null)
+                throw new ReadOnlyRegisterException();
+            Source.Value = values[0];
+            RaisePropertyChanged(PROPERTY_VALUE);
+        }
+
+        /// <summary>
+        /// Adds scale to the value; a value that would leave its type's range stays as it is.
+        /// </summary>
+        public override bool Step(int scale)
+        {
+            object before = Value;
+            try
+            {
+                Value = Convert.ChangeType(Convert.ToDouble(before) + scale, typeof(DestinationType));
+            }
+            catch (OverflowException)
+            {
+                return false;
+            }
+            return !before.Equals(Value);
+        }
+
         #endregion CompressorVariableBase
 
         #region Properties

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 
 namespace CompressorData.Model.UnitConversion.Types
 {
@@ -20,6 +21,13 @@ namespace CompressorData.Model.UnitConversion.Types
         public const string XSD_ATTRIBUTE_RAWVALUE = "rawvalue";
         public const string XSD_ATTRIBUTE_TYPE = "type";
         public const string XSD_ATTRIBUTE_VALUE = "value";
+
+        public const string PROPERTY_VALUE = "Value";
+        public const string PROPERTY_SHOWFROMVERSION = "ShowFromFWVersion";
+        public const string PROPERTY_HIDEFROMVERSION = "HideFromFWVersion";
+        public const string PROPERTY_SHOWVARIABLE = "ShowVariable";
+
+        public const string ERROR_WRITING_CALCULATED_PROP = "A calculated variable cannot be written.";
 
         #endregion Constants
 
@@ -164,11 +172,46 @@ namespace CompressorData.Model.UnitConversion.Types
 
         #region Utility
 
-        public abstract void Parse(string input);
+        /// <summary>
+        /// Refused unless the type writes its registers, as a calculated variable's Value is.
+        /// </summary>
+        public virtual void Parse(string input)
+        {
+            throw new InvalidOperationException(ERROR_WRITING_CALCULATED_PROP);
+        }
         public abstract UInt16[] GetRawValue();
-        public abstract void SetRawValue(params UInt16[] values);
-        public abstract bool Step(int scale);
-        public abstract override string ToString();
+        /// <summary>
+        /// Refused unless the type writes its registers, as a calculated variable's Value is.
+        /// </summary>
+        public virtual void SetRawValue(params UInt16[] values)
+        {
+            throw new InvalidOperationException(ERROR_WRITING_CALCULATED_PROP);
+        }
+        /// <summary>
+        /// Moves the value by scale steps and says whether it moved; a calculated value never
+        /// moves.
+        /// </summary>
+        public virtual bool Step(int scale)
+        {
+            return false;
+        }
+        public override string ToString()
+        {
+            return Convert.ToString(Value);
+        }
+
+        /// <summary>
+        /// The raw words of the registers that are set, in the order given.
+        /// </summary>
+        protected static UInt16[] GetRawValues(params Register[] registers)
+        {
+            return registers.Where(register => register != null).Select(register => Convert.ToUInt16(register.Value)).ToArray();
+        }
+
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
 
         #endregion Utility
 

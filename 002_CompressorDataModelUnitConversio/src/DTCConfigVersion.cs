@@ -58,6 +58,11 @@ namespace CompressorData.Model.UnitConversion.Types
             set { throw new InvalidOperationException(ERROR_WRITING_CALCULATED_PROP); }
         }
 
+        public override UInt16[] GetRawValue()
+        {
+            return GetRawValues(MajorVersion, MinorVersion, Revision);
+        }
+
         #endregion CompressorVariableBase implementation
 
     }

@@ -65,6 +65,11 @@ namespace CompressorData.Model.UnitConversion.Types
             set { throw new InvalidOperationException(ERROR_WRITING_CALCULATED_PROP); }
         }
 
+        public override UInt16[] GetRawValue()
+        {
+            return GetRawValues(MajorVersion, MinorVersion, Revision, RevisionDate, RevisionTime);
+        }
+
         #endregion CompressorVariableBase implementation
 
     }

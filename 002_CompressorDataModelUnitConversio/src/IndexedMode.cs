@@ -96,6 +96,15 @@ namespace CompressorData.Model.UnitConversion.Types
             }
         }
 
+        /// <summary>
+        /// The name of the current mode.
+        /// </summary>
+        public override string ToString()
+        {
+            ModeStringValue mode = ModeStringValues.Find(modeValue => modeValue.Number == Convert.ToUInt16(Value));
+            return mode != null ? mode.Value : base.ToString();
+        }
+
         #endregion Properties
     }
 }

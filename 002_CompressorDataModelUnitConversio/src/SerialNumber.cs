@@ -81,6 +81,11 @@ namespace CompressorData.Model.UnitConversion.Types
             set { throw new InvalidOperationException(ERROR_WRITING_CALCULATED_PROP); }
         }
 
+        public override UInt16[] GetRawValue()
+        {
+            return GetRawValues(Part1, Part2, Part3, Part4);
+        }
+
         #endregion CompressorVariableBase implementation
 
     }

@@ -81,6 +81,11 @@ namespace CompressorData.Model.UnitConversion.Types
             set { throw new InvalidOperationException(ERROR_WRITING_CALCULATED_PROP); }
         }
 
+        public override UInt16[] GetRawValue()
+        {
+            return rawValues = GetRawValues(C1, C2, C3, C4, C5, C6, C7, C8, C9, C10, C11, C12, C13, C14, C15, C16, C17, C18, C19, C20);
+        }
+
         #endregion CompressorVariableBase implementation
     }
 }

@@ -47,6 +47,11 @@ namespace CompressorData.Model.UnitConversion.Types
             set { throw new InvalidOperationException(ERROR_WRITING_CALCULATED_PROP); }
         }
 
+        public override UInt16[] GetRawValue()
+        {
+            return GetRawValues(MajorVersion, MinorVersion);
+        }
+
         #endregion CompressorVariableBase implementation
 
     }

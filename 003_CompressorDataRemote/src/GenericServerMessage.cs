@@ -19,6 +19,22 @@ namespace CompressorData.Remote
 
         protected byte[] _message;
 
+        #region Constructors
+
+        public GenericServerMessage()
+        {
+        }
+
+        /// <summary>
+        /// Holds the bytes of a received message.
+        /// </summary>
+        public GenericServerMessage(byte[] message)
+        {
+            _message = message;
+        }
+
+        #endregion Constructors
+
         #region Properties
 
         public ServerFunction FunctionCode

@@ -10,6 +10,12 @@ namespace CompressorData.Remote
     /// </summary>
     public class UnknownServerMessage : GenericServerMessage
     {
+        public UnknownServerMessage(byte[] message)
+            : base(message)
+        {
+            OriginalMessage = message;
+        }
+
         /// <summary>
         /// Holds the bytes as received, before any parsing.
         /// </summary>

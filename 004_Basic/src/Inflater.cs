@@ -432,10 +432,10 @@ internal sealed class Inflater
         internal void Write(byte[] data, int offset, int count)
         {
             totalWritten += count;
-            // When data is at least as long as the window, only its first size bytes are stored.
+            // When data is at least as long as the window, only its last size bytes are stored.
             if (count >= size)
             {
-                Array.Copy(data, offset, buffer, 0, size);
+                Array.Copy(data, offset + count - size, buffer, 0, size);
                 writePos = 0;
                 return;
             }

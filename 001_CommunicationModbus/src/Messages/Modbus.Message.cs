@@ -1,4 +1,5 @@
 using System;
+using Communication.Common;
 using Communication.Modbus.ModbusException;
 
 namespace Communication.Modbus.Messages
@@ -50,6 +51,7 @@ namespace Communication.Modbus.Messages
         public ushort CRC
                {
             get;
+            private set;
         }
 
         /// <summary>
@@ -89,6 +91,7 @@ namespace Communication.Modbus.Messages
             set
             {
                 rawMessage = value;
+                CRC = CRC16.Calculate(value, 0, value.Length);
             }
         }
 
@@ -104,6 +107,45 @@ namespace Communication.Modbus.Messages
         #region Fields
 
         private byte[] rawMessage;
+        #endregion
+        #region Methods
+
+        /// <summary>
+        /// Takes message as the reply to request. An exception reply from the slave gives
+        /// ErrorResponseException; a reply from another slave, for another function or shorter
+        /// than size gives InvalidResponseException.
+        /// </summary>
+        protected void ReadReply(MessageBase request, byte[] message, int size)
+        {
+            RawMessage = message;
+            if (message.Length >= SIZE_MESSAGE_MINIMUM)
+            {
+                SlaveAddress = message[OFFSET_SLAVEADDRESS];
+                FunctionCode = (ModbusFunction)message[OFFSET_FUNCTIONCODE];
+            }
+            if (SlaveAddress == request.SlaveAddress && message.Length > OFFSET_EXCEPTIONCODE
+                && (byte)FunctionCode == ((byte)request.FunctionCode | 0x80))
+                throw new ErrorResponseException(message);
+            if (message.Length < size || SlaveAddress != request.SlaveAddress || FunctionCode != request.FunctionCode)
+                throw new InvalidResponseException(this);
+        }
+
+        /// <summary>
+        /// Writes a 16-bit value high byte first.
+        /// </summary>
+        protected static void PutWord(byte[] message, int offset, ushort value)
+        {
+            message[offset] = (byte)(value >> 8);
+            message[offset + 1] = (byte)value;
+        }
+
+        /// <summary>
+        /// Reads a 16-bit value high byte first.
+        /// </summary>
+        protected static ushort GetWord(byte[] message, int offset)
+        {
+            return (ushort)(message[offset] << 8 | message[offset + 1]);
+        }
         #endregion
     }
 }

@@ -30,5 +30,16 @@ namespace Communication.Modbus.Messages
         /// </summary>
         public ushort Quantity { get; set; }
         #endregion
+        #region Constructors
+
+        /// <summary>
+        /// Builds a request for quantity holding registers of the slave from baseAddress on.
+        /// </summary>
+        public ReadRequest(byte slaveAddress, ushort baseAddress, ushort quantity)
+        {
+            RawMessage = BuildRequest(slaveAddress, ModbusFunction.ReadHoldingRegisters, baseAddress, quantity);
+            Quantity = quantity;
+        }
+        #endregion
     }
 }

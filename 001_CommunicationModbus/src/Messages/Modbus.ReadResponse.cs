@@ -31,5 +31,20 @@ namespace Communication.Modbus.Messages
         /// </summary>
         public ushort[] DataWords { get; }
         #endregion
+        #region Constructors
+
+        /// <summary>
+        /// Reads the reply to request from the received message.
+        /// </summary>
+        public ReadResponse(ReadRequest request, byte[] message)
+        {
+            ReadReply(request, message, OFFSET_DATA + request.Quantity * 2);
+            ByteCount = message[OFFSET_BYTECOUNT];
+            WordCount = (byte)(ByteCount / 2);
+            DataWords = new ushort[WordCount];
+            for (int i = 0; i < WordCount; i++)
+                DataWords[i] = GetWord(message, OFFSET_DATA + 2 * i);
+        }
+        #endregion
     }
 }

@@ -1,3 +1,5 @@
+using Communication.Modbus.ModbusException;
+
 namespace Communication.Modbus.Messages
 {
 
@@ -37,6 +39,29 @@ namespace Communication.Modbus.Messages
         /// The register base address.
         /// </value>
         public ushort BaseAddress { get; set; }
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Starts a request to the slave: a message of MessageSize less the CRC with the slave
+        /// address, function, base address and quantity in place. A quantity outside
+        /// MIN_OFFSET..MAX_OFFSET gives InvalidRequestException.
+        /// </summary>
+        protected byte[] BuildRequest(byte slaveAddress, ModbusFunction function, ushort baseAddress, ushort quantity)
+        {
+            if (quantity < MIN_OFFSET || quantity > MAX_OFFSET)
+                throw new InvalidRequestException(InvalidRequestType.QuantityOutOfRange);
+            SlaveAddress = slaveAddress;
+            FunctionCode = function;
+            BaseAddress = baseAddress;
+            byte[] message = new byte[MessageSize - SIZE_CRC];
+            message[OFFSET_SLAVEADDRESS] = slaveAddress;
+            message[OFFSET_FUNCTIONCODE] = (byte)function;
+            PutWord(message, OFFSET_ADDRESS, baseAddress);
+            PutWord(message, OFFSET_ADDRESS + 2, quantity);
+            return message;
+        }
         #endregion
     }
 }

@@ -44,5 +44,21 @@ namespace Communication.Modbus.Messages
         /// </summary>
         public ushort Quantity { get; set; }
         #endregion
+        #region Constructors
+
+        /// <summary>
+        /// Builds a request that writes values to the slave's holding registers from baseAddress on.
+        /// </summary>
+        public WriteMultipleRequest(byte slaveAddress, ushort baseAddress, params ushort[] values)
+        {
+            ByteCount = (byte)(values.Length * 2);
+            byte[] message = BuildRequest(slaveAddress, ModbusFunction.WriteMultipleRegisters, baseAddress, (ushort)values.Length);
+            message[OFFSET_BYTECOUNT] = ByteCount;
+            for (int i = 0; i < values.Length; i++)
+                PutWord(message, OFFSET_DATA + 2 * i, values[i]);
+            Quantity = (ushort)values.Length;
+            RawMessage = message;
+        }
+        #endregion
     }
 }

@@ -31,5 +31,17 @@ namespace Communication.Modbus.Messages
         /// <value>The value.</value>
         public ushort Value { get; set; }
         #endregion
+        #region Constructors
+
+        /// <summary>
+        /// Reads the reply to request from the received message.
+        /// </summary>
+        public WriteMessageResponse(WriteMultipleRequest request, byte[] message)
+        {
+            ReadReply(request, message, MessageSize);
+            BaseAddress = GetWord(message, OFFSET_ADDRESS);
+            Value = GetWord(message, OFFSET_VALUE);
+        }
+        #endregion
     }
 }

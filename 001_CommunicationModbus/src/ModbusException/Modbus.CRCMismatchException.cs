@@ -11,6 +11,17 @@ namespace Communication.Modbus.ModbusException
 
         #endregion
 
+        #region Constructors
+
+        public CRCMismatchException(ushort expectedCRC, ushort returnedCRC, byte[] rawData)
+            : base(string.Format("CRC {0:X4} was expected, {1:X4} was received.", expectedCRC, returnedCRC), rawData)
+        {
+            ExpectedCRC = expectedCRC;
+            ReturnedCRC = returnedCRC;
+        }
+
+        #endregion
+
         #region Properties
 
         /// <summary>

@@ -10,6 +10,20 @@ namespace Communication.Modbus.ModbusException
         private ModbusFunction responseCode;
         #endregion
 
+        #region Constructors
+
+        /// <summary>
+        /// Reads the function and exception codes of an exception reply.
+        /// </summary>
+        public ErrorResponseException(byte[] rawData)
+            : base(string.Format("The slave answered with exception code {0}.", (ModbusExceptionCode)rawData[MessageBase.OFFSET_EXCEPTIONCODE]), rawData)
+        {
+            ResponseCode = (ModbusFunction)rawData[MessageBase.OFFSET_FUNCTIONCODE];
+            ExceptionCode = (ModbusExceptionCode)rawData[MessageBase.OFFSET_EXCEPTIONCODE];
+        }
+
+        #endregion
+
         #region Properties
 
         /// <summary>

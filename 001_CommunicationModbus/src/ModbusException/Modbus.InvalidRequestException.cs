@@ -2,6 +2,16 @@ namespace Communication.Modbus.ModbusException
 {
     public class InvalidRequestException : ModbusException
     {
+        #region Constructors
+
+        public InvalidRequestException(InvalidRequestType errorType)
+            : base("The request is invalid: " + errorType)
+        {
+            ErrorType = errorType;
+        }
+
+        #endregion
+
         #region Properties
 
         /// <summary>

@@ -4,6 +4,16 @@ namespace Communication.Modbus.ModbusException
 {
     public class InvalidResponseException : ModbusException
     {
+        #region Constructors
+
+        public InvalidResponseException(MessageBase receivedMessage)
+            : base("The reply does not fit the request.", receivedMessage.RawMessage)
+        {
+            ReceivedMessage = receivedMessage;
+        }
+
+        #endregion
+
         #region Properties
 
         /// <summary>

@@ -9,6 +9,15 @@ namespace Communication.Modbus.ModbusException
     public class ModbusException : Exception
     {
         /// <summary>
+        /// Makes the exception with its text and the raw message data that caused it.
+        /// </summary>
+        public ModbusException(string message, byte[] rawData = null)
+            : base(message)
+        {
+            RawData = rawData;
+        }
+
+        /// <summary>
         /// Gets the raw message data that caused the exception.
         /// </summary>
         public byte[] RawData

@@ -2,6 +2,11 @@ namespace Communication.Modbus.ModbusException
 {
     public class ModbusTimeoutException : ModbusException
     {
+        public ModbusTimeoutException()
+            : base("No reply came within the read timeout.")
+        {
+        }
+
         /// <summary>
         /// Gets an error code indicating the type of exception.
         /// </summary>

@@ -2,6 +2,11 @@ namespace Communication.Modbus.ModbusException
 {
     public class NoConnectionException : ModbusException
     {
+        public NoConnectionException()
+            : base("The connection is not open.")
+        {
+        }
+
         /// <summary>
         /// Gets an error code indicating the type of exception.
         /// </summary>
