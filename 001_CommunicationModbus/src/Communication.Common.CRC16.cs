@@ -25,6 +25,7 @@ namespace Communication.Common
     }
 }
 
+// Communication.Messages, which ModbusException imports, holds no type of its own.
 namespace Communication.Messages
 {
 }
