@@ -29,6 +29,10 @@ namespace Tests
             BitwiseMode bitwise = new BitwiseMode { Mask = 0x00FF, Source = Raw((ushort)0xF0F0) };
             bitwise.Value = (ushort)0x12;
             Assert.Equal(new ushort[] { 0xF012 }, bitwise.GetRawValue());
+            bitwise.Value = bitwise.Value;
+            indexed.Value = indexed.Value;
+            Assert.Equal(new ushort[] { 0xF012 }, bitwise.GetRawValue());
+            Assert.Equal(new ushort[] { 0x1235 }, indexed.GetRawValue());
         }
 
         [Fact]
@@ -52,7 +56,10 @@ namespace Tests
             Assert.Equal("12-34", serial.ToString());
             Assert.Equal("12-34", serial.ValueText);
             Assert.Equal(new ushort[] { 12, 34 }, serial.GetRawValue());
-            Assert.Equal("1.2.3", new DTCVersion { MajorVersion = Raw(1), MinorVersion = Raw(2), Revision = Raw(3) }.ToString());
+            DTCVersion version = new DTCVersion { MajorVersion = Raw(1), MinorVersion = Raw(2), Revision = Raw(3) };
+            Assert.Equal("1.2.3", version.ToString());
+            Assert.Equal("1.2.3", version.ValueText);
+            Assert.Equal(2.5f.ToString(), new Temperature { Source = Raw(2.5f) }.ValueText);
             Assert.Equal("4-07", new DTCConfigVersion { MajorVersion = Raw(4), MinorVersion = Raw(7) }.ToString());
             Assert.Equal("2.5", new VLTVersion { MajorVersion = Raw(2), MinorVersion = Raw(5) }.ToString());
             VLTModel model = new VLTModel { C1 = Raw(3.0), C2 = Raw(14.0), C3 = Raw(15.0), C4 = Raw(92.0),

@@ -93,6 +93,7 @@ namespace Tests
             Assert.False(unknown.IsServerMessage);
             Assert.Equal(0, unknown.DataLength);
             Assert.Equal(new byte[] { 1, 2, 3 }, unknown.OriginalMessage);
+            Assert.Equal(DetectCompressorRequest.CRITERIA_OFFSET + 2, new DetectCompressorRequest { BaudRateCount = 2 }.SlaveAddressesOffset);
         }
     }
 }

@@ -66,6 +66,7 @@ namespace Communication.Modbus
                 }
             catch (Exception e)
             {
+                throw;
             }
             }
         }
@@ -124,6 +125,7 @@ namespace Communication.Modbus
                 }
             catch (Exception e)
             {
+                throw;
             }
             }
         }

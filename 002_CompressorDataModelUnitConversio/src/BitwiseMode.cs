@@ -15,7 +15,7 @@ namespace CompressorData.Model.UnitConversion.Types
                 if (!RetainUnmaskedValues)
                 {
                     ushort rawValue = Convert.ToUInt16(base.Value);
-                    ushort maskedValue = (ushort)value;
+                    ushort maskedValue = Convert.ToUInt16(value);
                     // Keeps the register's bits outside Mask and ORs them onto the new value, so
                     // only masked bits can change; e.g. raw 0xF0F0, mask 0x00FF, value 0x0012
                     // gives 0xF012.

@@ -123,12 +123,13 @@ namespace CompressorData.Model.UnitConversion.Types
         {
             get
             {
-                // Numeric values must parse as an int before being shown as four hex digits; a
-                // fractional or null Value throws here.
+                // Numeric values that parse as an int are shown as four hex digits; others, such as
+                // versions and fractional values, as their text. A null Value throws here.
+                int number;
                 return GetType() == typeof(SerialNumber)    // serial numbers are formatted strings
                     ? this.ToString()
-                    : IsNumeric 
-                        ? int.Parse(Value.ToString()).ToString("X4")
+                    : IsNumeric && int.TryParse(Value.ToString(), out number)
+                        ? number.ToString("X4")
                         : Value.ToString();
             }
         }

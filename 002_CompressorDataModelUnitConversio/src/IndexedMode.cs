@@ -83,7 +83,7 @@ namespace CompressorData.Model.UnitConversion.Types
                 if (!RetainUnmaskedValues)
                 {
                     UInt16 rawValue = (UInt16)base.Value;
-                    UInt16 maskedValue = (UInt16)value;
+                    UInt16 maskedValue = Convert.ToUInt16(value);
                     // Keeps the bits outside Mask; e.g. raw 0x1234, mask 0x000F, value 0x0005
                     // stores 0x1235.
                     maskedValue |= (UInt16)(rawValue ^ (rawValue & Mask));

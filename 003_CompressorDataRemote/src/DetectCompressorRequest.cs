@@ -9,7 +9,8 @@ namespace CompressorData.Remote
     {
         /// <summary>
         /// Four fixed data bytes: a two-byte query address at 6-7, the baud-rate count at 8 and the
-        /// slave-address count at 9. The lists follow from byte 10.
+        /// slave-address count at 9. The lists follow from byte 10, a byte an entry, the slave
+        /// addresses after the baud rates.
         /// </summary>
         public const int MININUM_DATA_SIZE = 4;
         public const int QUERYADDRESS_OFFSET = 6;
@@ -37,8 +38,8 @@ namespace CompressorData.Remote
         {
             get
             {
-                return (byte)(DetectCompressorRequest.CRITERIA_OFFSET
-                              + BaudRatesOffset);
+                return (byte)(BaudRatesOffset
+                              + BaudRateCount);
             }
         }
 

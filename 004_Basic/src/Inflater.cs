@@ -399,9 +399,15 @@ internal sealed class Inflater
 
         internal void ReadBytes(byte[] data, int offset, int count)
         {
-            int read = stream.Read(data, offset, count);
-            // Position is kept in bits, so a byte count is shifted left by 3.
-            position += read << 3;
+            // A stream may return fewer bytes than asked, so reads repeat until count bytes came.
+            for (int read; count > 0; offset += read, count -= read)
+            {
+                read = stream.Read(data, offset, count);
+                if (read <= 0)
+                    throw new InvalidDataException("Stored block ends early.");
+                // Position is kept in bits, so a byte count is shifted left by 3.
+                position += read << 3;
+            }
         }
     }
 
