@@ -3,6 +3,6 @@
 /// </summary>
 internal struct HuffmanCode
 {
-    public int Symbol;
+    public int Code;
     public int Length;
 }

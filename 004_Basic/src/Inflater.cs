@@ -108,7 +108,7 @@ internal sealed class Inflater
             else if (blockType == 4)
             {
                 storedRemaining = 0;
-                trees = aa.di;
+                trees = HuffmanTables.FixedTrees;
                 blockEnded = false;
             }
             else if (blockType == 14)
@@ -116,7 +116,7 @@ internal sealed class Inflater
                 HuffmanCode[] literalCodes, distanceCodes;
                 ReadTrees(reader, out literalCodes, out distanceCodes);
                 storedRemaining = 0;
-                trees = aa.dp(literalCodes, distanceCodes);
+                trees = HuffmanTables.BuildTrees(literalCodes, distanceCodes);
                 blockEnded = false;
             }
             else
@@ -248,7 +248,7 @@ internal sealed class Inflater
         private static int ReadLength(BitReader input, int symbol)
         {
             int baseLength, extraBits;
-            aa.dp(symbol, out baseLength, out extraBits);
+            HuffmanTables.GetLength(symbol, out baseLength, out extraBits);
             if (extraBits > 0)
                 return baseLength + input.ReadBits(extraBits);
             return baseLength;
@@ -257,10 +257,10 @@ internal sealed class Inflater
         private static int ReadDistance(BitReader input, HuffmanNode tree)
         {
             int symbol = DecodeSymbol(input, tree);
-            if (symbol >= aa.dm.Length || symbol >= aa.dn.Length)
+            if (symbol >= HuffmanTables.DistanceBase.Length || symbol >= HuffmanTables.DistanceExtraBits.Length)
                 throw new InvalidDataException("Invalid distance symbol.");
-            int baseDistance = aa.dm[symbol];
-            int extraBits = aa.dn[symbol];
+            int baseDistance = HuffmanTables.DistanceBase[symbol];
+            int extraBits = HuffmanTables.DistanceExtraBits[symbol];
             if (extraBits <= 0)
                 return baseDistance;
             int extra = input.ReadBits(extraBits);
@@ -274,7 +274,7 @@ internal sealed class Inflater
             int literalCount = input.ReadBits(5) + 257;
             int distanceCount = input.ReadBits(5) + 1;
             int lengthCodeCount = input.ReadBits(4) + 4;
-            int[] order = aa.dj;
+            int[] order = HuffmanTables.CodeLengthOrder;
             int[] codeLengthLengths = new int[19];
             // Code-length code lengths arrive in the order given by the table; lengths not sent
             // stay zero.
@@ -282,7 +282,7 @@ internal sealed class Inflater
             {
                 codeLengthLengths[order[i]] = input.ReadBits(3);
             }
-            HuffmanNode codeLengthTree = aa.fq(aa.dp(codeLengthLengths));
+            HuffmanNode codeLengthTree = HuffmanTables.BuildTree(HuffmanTables.GetCodes(codeLengthLengths));
             // One run of lengths covers both alphabets; the literal part comes first, then the
             // distance part.
             int[] lengths = ReadCodeLengths(input, codeLengthTree, literalCount + distanceCount);
@@ -291,13 +291,13 @@ internal sealed class Inflater
             {
                 literalCodes[i].Length = lengths[i];
             }
-            aa.dp(literalCodes);
+            HuffmanTables.AssignCodes(literalCodes);
             distanceCodes = new HuffmanCode[distanceCount];
             for (int i = 0; i < distanceCount; i++)
             {
                 distanceCodes[i].Length = lengths[i + literalCount];
             }
-            aa.dp(distanceCodes);
+            HuffmanTables.AssignCodes(distanceCodes);
         }
 
         private static int[] ReadCodeLengths(BitReader input, HuffmanNode tree, int count)

@@ -6,22 +6,22 @@ using System;
 [System.Reflection.DefaultMember("Item")]
 internal sealed class IntList
 {
-    private int[] dv;
-    private int dw;
+    private int[] items;
+    private int count;
 
     public int GetCount()
     {
-        return this.dw;
+        return this.count;
     }
 
     public int GetItem(int index)
     {
-        return this.dv[index];
+        return this.items[index];
     }
 
     public IntList()
     {
-        this.dv = new int[16];
+        this.items = new int[16];
     }
 
     /// <summary>
@@ -29,14 +29,14 @@ internal sealed class IntList
     /// </summary>
     public int Add(int value)
     {
-        if (this.dw == this.dv.Length)
+        if (this.count == this.items.Length)
         {
-            int[] by = new int[this.dw * 2];
-            System.Array.Copy(this.dv, 0, by, 0, this.dw);
-            this.dv = by;
+            int[] larger = new int[this.count * 2];
+            System.Array.Copy(this.items, 0, larger, 0, this.count);
+            this.items = larger;
         }
-        this.dv[this.dw] = value;
-        return this.dw++;
+        this.items[this.count] = value;
+        return this.count++;
     }
 
     /// <summary>
@@ -44,8 +44,8 @@ internal sealed class IntList
     /// </summary>
     public int[] ToArray()
     {
-        int[] result = new int[this.dw];
-        System.Array.Copy(this.dv, 0, result, 0, this.dw);
+        int[] result = new int[this.count];
+        System.Array.Copy(this.items, 0, result, 0, this.count);
         return result;
     }
 }

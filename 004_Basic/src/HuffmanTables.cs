@@ -1,22 +1,22 @@
 /// <summary>
 /// Tables and canonical Huffman codes of the block format that the Inflater reads.
 /// </summary>
-internal static class aa
+internal static class HuffmanTables
 {
     /// <summary>
     /// Base distance of each of the 30 distance symbols.
     /// </summary>
-    internal static readonly int[] dm = { 1, 2, 3, 4, 5, 7, 9, 13, 17, 25, 33, 49, 65, 97, 129, 193, 257, 385, 513, 769, 1025, 1537, 2049, 3073, 4097, 6145, 8193, 12289, 16385, 24577 };
+    internal static readonly int[] DistanceBase = { 1, 2, 3, 4, 5, 7, 9, 13, 17, 25, 33, 49, 65, 97, 129, 193, 257, 385, 513, 769, 1025, 1537, 2049, 3073, 4097, 6145, 8193, 12289, 16385, 24577 };
 
     /// <summary>
     /// Extra bits read after each distance symbol.
     /// </summary>
-    internal static readonly int[] dn = { 0, 0, 0, 0, 1, 1, 2, 2, 3, 3, 4, 4, 5, 5, 6, 6, 7, 7, 8, 8, 9, 9, 10, 10, 11, 11, 12, 12, 13, 13 };
+    internal static readonly int[] DistanceExtraBits = { 0, 0, 0, 0, 1, 1, 2, 2, 3, 3, 4, 4, 5, 5, 6, 6, 7, 7, 8, 8, 9, 9, 10, 10, 11, 11, 12, 12, 13, 13 };
 
     /// <summary>
     /// Order in which the lengths of the code-length code arrive.
     /// </summary>
-    internal static readonly int[] dj = { 16, 17, 18, 0, 8, 7, 9, 6, 10, 5, 11, 4, 12, 3, 13, 2, 14, 1, 15 };
+    internal static readonly int[] CodeLengthOrder = { 16, 17, 18, 0, 8, 7, 9, 6, 10, 5, 11, 4, 12, 3, 13, 2, 14, 1, 15 };
 
     /// <summary>
     /// Base length and extra bits of the length symbols 257 to 285.
@@ -28,9 +28,9 @@ internal static class aa
     /// The fixed trees: literal/length symbols 0-143 take 8 bits, 144-255 9, 256-279 7 and
     /// 280-287 8; each of the 30 distance symbols takes 5 bits.
     /// </summary>
-    internal static readonly HuffmanTrees di = FixedTrees();
+    internal static readonly HuffmanTrees FixedTrees = BuildFixedTrees();
 
-    private static HuffmanTrees FixedTrees()
+    private static HuffmanTrees BuildFixedTrees()
     {
         int[] literalLengths = new int[288];
         for (int i = 0; i < literalLengths.Length; i++)
@@ -38,13 +38,13 @@ internal static class aa
         int[] distanceLengths = new int[30];
         for (int i = 0; i < distanceLengths.Length; i++)
             distanceLengths[i] = 5;
-        return dp(dp(literalLengths), dp(distanceLengths));
+        return BuildTrees(GetCodes(literalLengths), GetCodes(distanceLengths));
     }
 
     /// <summary>
     /// Base length and count of extra bits of a length symbol.
     /// </summary>
-    internal static void dp(int symbol, out int baseLength, out int extraBits)
+    internal static void GetLength(int symbol, out int baseLength, out int extraBits)
     {
         baseLength = lengthBase[symbol - 257];
         extraBits = lengthExtra[symbol - 257];
@@ -53,12 +53,12 @@ internal static class aa
     /// <summary>
     /// The canonical codes of symbols with the bit lengths given.
     /// </summary>
-    internal static HuffmanCode[] dp(int[] lengths)
+    internal static HuffmanCode[] GetCodes(int[] lengths)
     {
         HuffmanCode[] codes = new HuffmanCode[lengths.Length];
         for (int i = 0; i < lengths.Length; i++)
             codes[i].Length = lengths[i];
-        dp(codes);
+        AssignCodes(codes);
         return codes;
     }
 
@@ -66,7 +66,7 @@ internal static class aa
     /// Gives each symbol with a length its canonical code: shorter codes come first, and codes of
     /// one length follow the symbol order.
     /// </summary>
-    internal static void dp(HuffmanCode[] codes)
+    internal static void AssignCodes(HuffmanCode[] codes)
     {
         int[] count = new int[16];
         foreach (HuffmanCode code in codes)
@@ -78,14 +78,14 @@ internal static class aa
         for (int i = 0; i < codes.Length; i++)
         {
             if (codes[i].Length > 0)
-                codes[i].Symbol = next[codes[i].Length]++;
+                codes[i].Code = next[codes[i].Length]++;
         }
     }
 
     /// <summary>
     /// The decoding tree of the codes, walked from each code's highest bit: 0 goes left, 1 right.
     /// </summary>
-    internal static HuffmanNode fq(HuffmanCode[] codes)
+    internal static HuffmanNode BuildTree(HuffmanCode[] codes)
     {
         HuffmanNode root = new HuffmanNode();
         for (int symbol = 0; symbol < codes.Length; symbol++)
@@ -95,7 +95,7 @@ internal static class aa
             HuffmanNode node = root;
             for (int bit = codes[symbol].Length - 1; bit >= 0; bit--)
             {
-                if (((codes[symbol].Symbol >> bit) & 1) != 0)
+                if (((codes[symbol].Code >> bit) & 1) != 0)
                     node = node.Right ?? (node.Right = new HuffmanNode());
                 else
                     node = node.Left ?? (node.Left = new HuffmanNode());
@@ -109,8 +109,8 @@ internal static class aa
     /// <summary>
     /// The trees of a block's literal/length and distance codes.
     /// </summary>
-    internal static HuffmanTrees dp(HuffmanCode[] literalCodes, HuffmanCode[] distanceCodes)
+    internal static HuffmanTrees BuildTrees(HuffmanCode[] literalCodes, HuffmanCode[] distanceCodes)
     {
-        return new HuffmanTrees { LiteralTree = fq(literalCodes), DistanceTree = fq(distanceCodes) };
+        return new HuffmanTrees { LiteralTree = BuildTree(literalCodes), DistanceTree = BuildTree(distanceCodes) };
     }
 }
