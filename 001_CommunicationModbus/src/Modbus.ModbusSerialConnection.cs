@@ -57,18 +57,7 @@ namespace Communication.Modbus
         public override int ReadTimeout
         {
             get { return serialPort.ReadTimeout; }
-            set
-            {
-                string name = GetType().Name;
-                try
-                {
-                    serialPort.ReadTimeout = value;
-                }
-            catch (Exception e)
-            {
-                throw;
-            }
-            }
+            set { serialPort.ReadTimeout = value; }
         }
 
         #endregion
@@ -116,18 +105,7 @@ namespace Communication.Modbus
         public override int WriteTimeout
         {
             get { return serialPort.WriteTimeout; }
-            set
-            {
-                string name = GetType().Name;
-                try
-                {
-                    serialPort.WriteTimeout = value;
-                }
-            catch (Exception e)
-            {
-                throw;
-            }
-            }
+            set { serialPort.WriteTimeout = value; }
         }
         #endregion
 

@@ -137,7 +137,7 @@ namespace CompressorData.Model.UnitConversion.Types
             {
                 // Values outside 1 to 255 are stored as 0, which also clears useWithFlag; e.g. 300
                 // becomes 0.
-                useWith = (value <= 0 || value > 255) ? 0 : (byte)value;
+                useWith = (value <= 0 || value > 255) ? 0 : value;
                 useWithFlag = useWith != 0;
             }
         }

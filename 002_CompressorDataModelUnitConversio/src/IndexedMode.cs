@@ -21,7 +21,7 @@ namespace CompressorData.Model.UnitConversion.Types
 
         public override string AddressString
         {
-            get { return Utility.Algorithm.IntToHexStr((int)Address); }
+            get { return Utility.Algorithm.IntToHexStr(Address); }
         }
 
         [GeneratedProperty(GeneratedProperty.VariablePropertyType.Mask)]

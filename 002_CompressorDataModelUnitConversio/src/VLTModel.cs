@@ -63,7 +63,7 @@ namespace CompressorData.Model.UnitConversion.Types
                     // C6 is the high byte and C5 the low byte of a 16-bit word, which C7/10000
                     // scales.
                     ushort intVarVal = (ushort)((byte)C6.Value << 8 | (byte)C5.Value);
-                    double intVar = (double)(intVarVal * ((double)C7.Value / 10000.0)) + (double)C8.Value / 100.0;
+                    double intVar = intVarVal * ((double)C7.Value / 10000.0) + (double)C8.Value / 100.0;
                     // A null C20 or C9 counts as zero, so the sum is multiplied by 1 when C9 is
                     // null.
                     int intOffSet = C20.Value == null ? 0 : (int)(double)C20.Value / 10000;

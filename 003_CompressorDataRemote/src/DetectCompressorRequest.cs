@@ -1,8 +1,3 @@
-#region
-
-
-#endregion
-
 namespace CompressorData.Remote
 {
     public class DetectCompressorRequest : GenericServerMessage

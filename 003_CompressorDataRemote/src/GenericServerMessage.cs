@@ -74,7 +74,7 @@ namespace CompressorData.Remote
             {
                 // Messages shorter than six bytes report zero. The length is read in machine byte
                 // order.
-                return (_message.Length < OFFSET_DATA) ? 0 : (int)BitConverter.ToUInt16(_message, OFFSET_DATALENGTH);
+                return (_message.Length < OFFSET_DATA) ? 0 : BitConverter.ToUInt16(_message, OFFSET_DATALENGTH);
             }
         }
 

@@ -67,8 +67,7 @@ namespace CompressorData.Remote
         {
             get
             {
-                ModbusClientCollection connections = new ModbusClientCollection();
-                connections = (ModbusClientCollection)CompressorCollection.Load(FILENAME_RECENT_CONNECTIONS, typeof(ModbusClientCollection));
+                ModbusClientCollection connections = (ModbusClientCollection)CompressorCollection.Load(FILENAME_RECENT_CONNECTIONS, typeof(ModbusClientCollection));
                 // A null result from Load falls back to an empty collection, so callers can
                 // iterate without checking.
                 if (connections == null)
